@@ -9,7 +9,10 @@ namespace SNESGraphics
 		x16 = 2,
 		x32 = 4,
 		x64 = 8,
-		x128 = 16
+		x128 = 16,
+		Size8x8 = x8,
+		Size16x16 = x16,
+		Size32x32 = x32
 	}
         /// <summary>
         /// Which corner of the image the given coordinates describe.

@@ -510,19 +510,19 @@ namespace MarioAssambler
             int[] Error1 = null, Error3 = null, Error4 = null, Error5 = null, Error9 = null, Error13 = null, Error14 = null, Error16 = null, Error17 = null;
 
             var MarioHead = new int[] { 0, 2, 4, 64, 66, 68, 132, 192, 195, 198, 201, 256, 259, 262, 320, 323, 326 };
-            bool suc1 = Combined.Compare(GraphicsTileSize.Size16x16, ref Error1, MarioHead);
+            bool suc1 = Combined.Compare(GraphicsTileSize.Size16x16, out Error1, MarioHead);
 
             var MarioLookUp = new int[] { 128, 130 };
             bool suc2 = Combined.Compare(GraphicsTileSize.Size16x16, MarioLookUp);
 
             var MarioHeadWallrun = new int[] { 142, 190, 238 };
-            bool suc3 = Combined.Compare(GraphicsTileSize.Size16x16, ref Error3, MarioHeadWallrun);
+            bool suc3 = Combined.Compare(GraphicsTileSize.Size16x16, out Error3, MarioHeadWallrun);
 
             var MarioHandWallRun = new int[] { 173, 221, 269 };
-            bool suc4 = Combined.Compare(GraphicsTileSize.Size8x8, ref Error4, MarioHandWallRun);
+            bool suc4 = Combined.Compare(GraphicsTileSize.Size8x8, out Error4, MarioHandWallRun);
 
             var MarioHand = new int[] { 226, 229, 232 };
-            bool suc5 = Combined.Compare(GraphicsTileSize.Size8x8, ref Error5, MarioHand);
+            bool suc5 = Combined.Compare(GraphicsTileSize.Size8x8, out Error5, MarioHand);
 
             var MarioSwim1 = new int[] { 290, 354 };
             bool suc6_1 = Combined.Compare(GraphicsTileSize.Size8x8, MarioSwim1);
@@ -544,7 +544,7 @@ namespace MarioAssambler
             bool suc8 = Combined.Compare(GraphicsTileSize.Size16x16, MarioBlownUp);
 
             var SmallMarioHead = new int[] { 036, 160, 480, 482 };
-            bool suc9 = Combined.Compare(GraphicsTileSize.Size16x16, ref Error9, SmallMarioHead);
+            bool suc9 = Combined.Compare(GraphicsTileSize.Size16x16, out Error9, SmallMarioHead);
 
             var SmallMarioHat16_8 = new int[] { 014, 762 };
             bool suc10 = Combined.Compare(GraphicsTileSize.Size16x16, SmallMarioHat16_8);
@@ -556,16 +556,16 @@ namespace MarioAssambler
             bool suc12 = Combined.Compare(GraphicsTileSize.Size8x8, SmallMarioHatBlownUp8_16);
 
             var SmallMarioHat = new int[] { 512, 514, 516, 518, 520, 522, 524, 526, 560, 562, 564, 566, 568, 570, 620 };
-            bool suc13 = Combined.Compare(GraphicsTileSize.Size8x8, ref Error13, SmallMarioHat);
+            bool suc13 = Combined.Compare(GraphicsTileSize.Size8x8, out Error13, SmallMarioHat);
 
             var SmallMarioHatFlip = new int[] { 513, 515, 517, 519, 521, 523, 525, 527, 561, 563, 565, 567, 569, 571, 621 };
-            bool suc14 = Combined.Compare(GraphicsTileSize.Size8x8, ref Error14, SmallMarioHatFlip);
+            bool suc14 = Combined.Compare(GraphicsTileSize.Size8x8, out Error14, SmallMarioHatFlip);
 
             var SmallMarioHeadFacingAway = new int[] { 572, 574, 718, 754 };
-            bool suc16 = Combined.Compare(GraphicsTileSize.Size8x8, ref Error16, SmallMarioHeadFacingAway);
+            bool suc16 = Combined.Compare(GraphicsTileSize.Size8x8, out Error16, SmallMarioHeadFacingAway);
 
             var SmallMarioHeadFacingAwayF = new int[] { 573, 575, 719, 755 };
-            bool suc17 = Combined.Compare(GraphicsTileSize.Size8x8, ref Error17, SmallMarioHeadFacingAwayF);
+            bool suc17 = Combined.Compare(GraphicsTileSize.Size8x8, out Error17, SmallMarioHeadFacingAwayF);
 
             var SmallMarioHead608 = new int[] { 608, 612 };
             bool suc18 = Combined.Compare(GraphicsTileSize.Size8x8, SmallMarioHead608);
