@@ -109,7 +109,8 @@ namespace SNESGraphics{
 		/// <param name="Tile">The Tile you want to move.</param>
 		/// <param name="Pixel">How far you want to move the Tile.</param>
 		private void ShiftRight_L8(int Tile, int Pixel, GraphicsTileSize Size){
-			GFX.TestParams(this, Tile, Size);
+			GFX.TestParams(this, Tile%16, Size);
+			GFX.TestParams(this, Tile+(int)Size-1, GraphicsTileSize.x8);
 
 			if(Pixel > 8) throw new ArgumentOutOfRangeException("Can't move bytes by more than 8 pixel at once");
 			if (Pixel == 0) return;
@@ -483,6 +484,11 @@ namespace SNESGraphics{
 		public virtual void RotateFlip(int Tile, GraphicsTileSize Size, RotateFlipType Type){
 			
 			switch (Type) {
+				case RotateFlipType.Rotate90FlipNone:
+					{
+						this.Rotate(Tile, Size, 1);
+						break;
+					}
 				case RotateFlipType.Rotate90FlipX:
 					{
 						this.Rotate(Tile, Size, 1);

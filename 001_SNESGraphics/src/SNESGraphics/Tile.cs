@@ -56,9 +56,9 @@ namespace SNESGraphics
                         case TileCornerPosition.UpperRight:
                             return GetTile(X+1-(int)Size, Y);
                         case TileCornerPosition.LowerLeft:
-                            return GetTile(X, Y-(int)Size);
+                            return GetTile(X, Y+1-(int)Size);
                         case TileCornerPosition.LowerRigh:
-                            return GetTile(X+1-(int)Size, Y-(int)Size);
+                            return GetTile(X+1-(int)Size, Y+1-(int)Size);
                         default:
                             throw new InvalidOperationException();
                     }
