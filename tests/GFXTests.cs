@@ -15,7 +15,11 @@ namespace Tests
         // colour numbers of an image, [y, x]
         static int[,] Pixels(GFX Graphics, int Tile, GraphicsTileSize Size)
         {
-            var Image = (Bitmap)Graphics.GetImage(Tile, Size, Gray, 1, false);
+            return Pixels((Bitmap)Graphics.GetImage(Tile, Size, Gray, 1, false));
+        }
+
+        static int[,] Pixels(Bitmap Image)
+        {
             var Result = new int[Image.Height, Image.Width];
             for (int y = 0; y < Image.Height; y++)
                 for (int x = 0; x < Image.Width; x++)
@@ -147,8 +151,8 @@ namespace Tests
                 for (int x = 0; x < 8; x++)
                     Assert.Equal((x + 2 * y) % 16, Image[y, x]);
 
-            Graphics.Paint(16, 3, 3, 15);
-            Colors[3, 3] = 15;
+            Graphics.Paint(16, 5, 2, 15); // X = 5, Y = 2
+            Colors[2, 5] = 15;
             Assert.Equal(Colors, Pixels(Graphics, 16, GraphicsTileSize.x8));
 
             Graphics.Delete(16, GraphicsTileSize.x16);
@@ -196,41 +200,17 @@ namespace Tests
         }
 
         [Fact]
-        public void RotateFlipMatchesItsParts()
+        public void RotateFlipTurnsAndMirrorsAsImageRotateFlipDoes()
         {
-            Action<GFX>[] Parts =
-            {
-                g => g.Rotate(2, GraphicsTileSize.x16, 1),
-                g => g.XFlip(2, GraphicsTileSize.x16),
-                g => g.YFlip(2, GraphicsTileSize.x16)
-            };
             foreach (RotateFlipType Type in Enum.GetValues(typeof(RotateFlipType)))
             {
-                int[] Steps;
-                switch (Type)
-                {
-                    case RotateFlipType.RotateNoneFlipNone: Steps = new int[0]; break;
-                    case RotateFlipType.Rotate90FlipNone: Steps = new[] { 0 }; break;
-                    case RotateFlipType.Rotate180FlipNone: Steps = new[] { 1, 2 }; break;
-                    case RotateFlipType.Rotate270FlipNone: Steps = new[] { 0, 1, 2 }; break;
-                    case RotateFlipType.RotateNoneFlipX: Steps = new[] { 1 }; break;
-                    case RotateFlipType.Rotate90FlipX: Steps = new[] { 0, 1 }; break;
-                    case RotateFlipType.Rotate180FlipX: Steps = new[] { 2 }; break;
-                    default: Steps = new[] { 0, 2 }; break; // Rotate270FlipX
-                }
-                GFX Expected = new GFX(), Actual = new GFX();
-                Mark(Expected, 2, 1, 2, 7);
-                Mark(Actual, 2, 1, 2, 7);
-                foreach (int Step in Steps)
-                    Parts[Step](Expected);
-                Actual.RotateFlip(2, GraphicsTileSize.x16, Type);
-                Assert.Equal(Bytes(Expected), Bytes(Actual));
+                var Graphics = new GFX();
+                Mark(Graphics, 2, 1, 2, 7);
+                var Expected = (Bitmap)Graphics.GetImage(2, GraphicsTileSize.x16, Gray, 1, false);
+                Expected.RotateFlip(Type);
+                Graphics.RotateFlip(2, GraphicsTileSize.x16, Type);
+                Assert.Equal(Pixels(Expected), Pixels(Graphics, 2, GraphicsTileSize.x16));
             }
-            // Rotate90FlipNone turns the image once clockwise
-            var Graphics = new GFX();
-            Mark(Graphics, 0, 1, 2, 7);
-            Graphics.RotateFlip(0, GraphicsTileSize.x16, RotateFlipType.Rotate90FlipNone);
-            Assert.Equal(Marked(16, 13, 1, 7), Pixels(Graphics, 0, GraphicsTileSize.x16));
         }
 
         [Fact]

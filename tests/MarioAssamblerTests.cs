@@ -83,6 +83,10 @@ namespace Tests
             // GFX32 358 shifted 2 pixels right: tile 459 holds 359's first 6 columns after 358's last 2
             Assert.Equal(Tile(GFX32, 358).Select(b => (byte)(b >> 2)), Tile(Combined, 458));
             Assert.Equal(Tile(GFX32, 359).Zip(Tile(GFX32, 358), (b, a) => (byte)((b >> 2) | (a << 6))), Tile(Combined, 459));
+
+            // a quoted path at the prompt, as a dragged file gives it
+            Run("\"Quoted.bin\"\n", "a", "GFX00.bin", "GFX32.bin");
+            Assert.Equal(Combined, Read("Quoted.bin"));
         }
 
         [Fact]
@@ -121,11 +125,11 @@ namespace Tests
             Assert.Contains("Mario Head error", Log);
             Assert.Contains("\t- 002", Log);
 
-            // answers at the prompts: empty output paths save under the default names
-            Output = Run("\n\n", "d", "Combined.bin");
+            // answers at the prompts: an empty output path saves under the default name, a quoted one is unquoted
+            Output = Run("\n\"Quoted32.bin\"\n", "d", "Combined.bin");
             Assert.False(File.Exists(Path.Combine(Dir, "mismatch.log")));
             Assert.Equal(Read("Out00.bin"), Read("GFX00_disassemble.bin"));
-            Assert.Equal(23808, Read("GFX32_disassemble.bin").Length);
+            Assert.Equal(Read("Out32.bin"), Read("Quoted32.bin"));
         }
 
         [Fact]

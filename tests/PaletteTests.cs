@@ -73,6 +73,25 @@ namespace Tests
             Assert.Equal(PaletteFileType.pal, Loaded.FileType);
             Assert.Equal(Copy.SelectMany(r => r).Select(c => c.ToArgb()), Loaded.SelectMany(r => r).Select(c => c.ToArgb()));
 
+            // mw3 and tpl files are saved back in their own format, with the tpl header and the mw3's last 2 bytes
+            byte[] Mw3 = new byte[514];
+            Mw3[513] = 0x12;
+            Palette Snes = Load("a.mw3", Mw3);
+            Snes[2] = Row;
+            Snes.Save();
+            Mw3 = File.ReadAllBytes(Path.Combine(Dir, "a.mw3"));
+            Assert.Equal(514, Mw3.Length);
+            Assert.Equal(0x12, Mw3[513]);
+            AssertColor(40, 0, 248, new Palette(Path.Combine(Dir, "a.mw3"))[2][5]);
+            byte[] Tpl = new byte[516];
+            new byte[] { 0x54, 0x50, 0x4C, 0x02 }.CopyTo(Tpl, 0);
+            Snes = Load("a.tpl", Tpl);
+            Snes[2] = Row;
+            Snes.Save();
+            Snes = new Palette(Path.Combine(Dir, "a.tpl"));
+            Assert.Equal(PaletteFileType.tpl, Snes.FileType);
+            AssertColor(40, 0, 248, Snes[2][5]);
+
             var Image = (Bitmap)Copy.GetImage(3);
             Assert.Equal(48, Image.Width);
             Assert.Equal(48, Image.Height);

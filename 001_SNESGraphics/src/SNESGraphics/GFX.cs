@@ -492,7 +492,7 @@ namespace SNESGraphics{
 				case RotateFlipType.Rotate90FlipX:
 					{
 						this.Rotate(Tile, Size, 1);
-						this.XFlip(Tile, Size);
+						this.YFlip(Tile, Size);
 						break;
 					}
 				case RotateFlipType.Rotate270FlipNone:
@@ -505,12 +505,12 @@ namespace SNESGraphics{
 				case RotateFlipType.Rotate270FlipX:
 					{
 						this.Rotate(Tile, Size, 1);
-						this.YFlip(Tile, Size);
+						this.XFlip(Tile, Size);
 						break;
 					}
 				case RotateFlipType.RotateNoneFlipX:
 					{
-						this.XFlip(Tile, Size);
+						this.YFlip(Tile, Size);
 						break;
 					}
 				case RotateFlipType.Rotate180FlipNone:
@@ -521,7 +521,7 @@ namespace SNESGraphics{
 					}
 				case RotateFlipType.Rotate180FlipX:
 					{
-						this.YFlip(Tile, Size);
+						this.XFlip(Tile, Size);
 						break;
 					}
                 case RotateFlipType.RotateNoneFlipNone:
@@ -668,7 +668,7 @@ namespace SNESGraphics{
 			for(int f = 0; f < 32; f++){
 				_GFXPuffer[Tile*32+f] = 0;
 			}
-			ExpalndedPalette[X,Y] = NewColor;
+			ExpalndedPalette[Y,X] = NewColor;
 
 			for(int h = 0; h < 8; h++){
 				for(int i = 0; i < 8; i++){
@@ -708,6 +708,7 @@ namespace SNESGraphics{
 		public static void CopyTile(GFX SourceGFX, int SourceTile, GFX DestinationGFX, int DestinationTile, GraphicsTileSize Size){
 			GFX.TestParams(SourceGFX, SourceTile, Size);
 			GFX.TestParams(DestinationGFX, DestinationTile, Size);
+			if(SourceGFX == DestinationGFX) SourceGFX = new GFX((Byte[])SourceGFX._GFXPuffer.Clone());
 
 			for(int i = 0; i < (int)Size; i++){
 				for(int k = 0; k < (int)Size; k++){

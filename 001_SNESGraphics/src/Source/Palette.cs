@@ -157,7 +157,21 @@ namespace SNESGraphics
         /// </summary>
         public virtual void Save()
         {
-            Save(_FilePath);
+            if (FileType == PaletteFileType.pal)
+            {
+                Save(_FilePath);
+                return;
+            }
+            // mw3 and tpl files keep their format: 16 bit colors, the tpl header and the bytes after the colors stay
+            byte[] Data = File.ReadAllBytes(_FilePath);
+            int Start = FileType == PaletteFileType.tpl ? 4 : 0;
+            for (int i = 0; i < ColorCount; i++)
+            {
+                UInt16 SNES = ToSNES(_Rows[i / (int)this.Format][i % (int)this.Format]);
+                Data[Start + 2 * i] = (byte)SNES;
+                Data[Start + 2 * i + 1] = (byte)(SNES >> 8);
+            }
+            File.WriteAllBytes(_FilePath, Data);
         }
 
         /// <summary>

@@ -127,7 +127,7 @@ namespace MarioAssambler
             else
             {
                 Console.WriteLine("Please input path for the combined file to be saved to: ");
-                path = Console.ReadLine();
+                path = Console.ReadLine().Trim('"');
             }
 
             if (path == string.Empty)
@@ -482,7 +482,7 @@ namespace MarioAssambler
             else
             {
                 Console.WriteLine("Please input path for the new GFX00.bin to be saved to:");
-                path = Console.ReadLine();
+                path = Console.ReadLine().Trim('"');
             }
 
             if (path == string.Empty)
@@ -495,7 +495,7 @@ namespace MarioAssambler
             else
             {
                 Console.WriteLine("Please input path for the new GFX32.bin to be saved to:");
-                path = Console.ReadLine();
+                path = Console.ReadLine().Trim('"');
             }
 
             if (path == string.Empty)
