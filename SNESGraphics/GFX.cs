@@ -183,7 +183,7 @@ namespace SNESGraphics{
 					ExpalndedPalette[i,j] = Temp[i][7-j];
 				}
 			}
-			ExpalndedPalette = ExpalndedPalette.Rotate90<int>();
+			ExpalndedPalette = ExpalndedPalette.Rotate90();
 			for(int f = 0; f < 32; f++){
 				_GFXPuffer[Tile*32+f] = 0;
 			}

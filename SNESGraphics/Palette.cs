@@ -234,9 +234,9 @@ namespace SNESGraphics
         /// <returns></returns>
         public static Color FromSNES(byte Highbyte, byte Lowbyte)
         {
-            ushort Combined = (ushort)Highbyte;
+            ushort Combined = Highbyte;
             Combined <<= 8;
-            Combined += (ushort)Lowbyte;
+            Combined += Lowbyte;
 
             return FromSNES(Combined);
         }
